@@ -34,12 +34,13 @@ namespace loops.Tests
         }
 
         /// <summary>
-        /// Asserts that the parts stand in the output in the given order. The terminal echoes the
-        /// typed input once before the game starts, so the first part is the greeting.
+        /// Asserts that the parts stand in the output in the given order, after the greeting. The
+        /// terminal echoes the typed input once before the game starts, so the search starts there.
         /// </summary>
         static void InOrder(string output, params string[] parts)
         {
-            int at = 0;
+            int at = output.IndexOf("\t\tHello!", StringComparison.Ordinal);
+            Assert.True(at >= 0, "no greeting\n" + output);
             foreach (string part in parts)
             {
                 int found = output.IndexOf(part, at, StringComparison.Ordinal);
@@ -58,7 +59,7 @@ namespace loops.Tests
         {
             string output = Play("Ann\nx\n", out int exitCode);
 
-            InOrder(output, "\t\tHello!", "Please enter the name for the first player  \nAnn\n",
+            InOrder(output, "Please enter the name for the first player  \nAnn\n",
                 "\tAnn \n Please enter a number for the second player to guess from 0 to 10 \nx\n",
                 "System.FormatException");
             Assert.NotEqual(0, exitCode);
@@ -69,7 +70,7 @@ namespace loops.Tests
         {
             string output = Play("Ann\n11\n10\nx\n", out int exitCode);
 
-            InOrder(output, "\t\tHello!", "\n11\n11      Is wrong input\nyou have been asked from '0 to 10' only \n",
+            InOrder(output, "\n11\n11      Is wrong input\nyou have been asked from '0 to 10' only \n",
                 "\tAnn \n Please enter a number for the second player to guess from 0 to 10 \n10\n",
                 "Please enter number of tries  for the second player from 1 to 3 \nx\n");
         }
@@ -79,7 +80,7 @@ namespace loops.Tests
         {
             string output = Play("Ann\n7\n4\n3\nBob\nx\n", out int exitCode);
 
-            InOrder(output, "\t\tHello!", "\n4\n4     is wrong input\nyou have been asked from '1 to 3' only \n",
+            InOrder(output, "\n4\n4     is wrong input\nyou have been asked from '1 to 3' only \n",
                 "Please enter number of tries  for the second player from 1 to 3 \n3\n",
                 "The time for the second player to play", "You have only 3 tries to guess");
             Assert.Equal(1, Count(output, "Please enter a number for the second player"));
@@ -90,7 +91,7 @@ namespace loops.Tests
         {
             string output = Play("Ann\n5\n3\nBob\n9\n1\nx\n", out int exitCode);
 
-            InOrder(output, "\t\tHello!",
+            InOrder(output,
                 "PLEASE ENTER YOUR GUESS :\n9\nthe number is wrong and bigger than first users number \nyou have : 2 tries left\n",
                 "PLEASE ENTER YOUR GUESS :\n1\nthe number is wrong and less than first users number \nyou have : 1 tries left\n",
                 "PLEASE ENTER YOUR GUESS :\nx\n");
@@ -101,7 +102,7 @@ namespace loops.Tests
         {
             string output = Play("Ann\n4\n1\nBob\n4\nkn\nq", out int exitCode);
 
-            InOrder(output, "\t\tHello!", "PLEASE ENTER YOUR GUESS :\n4\n4    is the right number of  Ann : 4\nBob   \n\tYOU \n",
+            InOrder(output, "PLEASE ENTER YOUR GUESS :\n4\n4    is the right number of  Ann : 4\nBob   \n\tYOU \n",
                 "   w   w      w    w    w \nkDo you want to play again ? Y or N \nn\n");
             Assert.Equal(0, exitCode);
         }
@@ -111,7 +112,7 @@ namespace loops.Tests
         {
             string output = Play("Ann\n10\n2\nBob\n9\n8\nn\nq", out int exitCode);
 
-            InOrder(output, "\t\tHello!", "you have : 1 tries left\n",
+            InOrder(output, "you have : 1 tries left\n",
                 "PLEASE ENTER YOUR GUESS :\n8\nthe number is wrong and less than first users number \nYOU DIDNT GUESS !!!\nYOU LOOSE !!!\nAnn   \n\tYOU \n",
                 "   w   w      w    w    w \n\nDo you want to play again ? Y or N \nn\n");
             Assert.DoesNotContain("you have : 0 tries left", output);
@@ -122,7 +123,7 @@ namespace loops.Tests
         {
             string output = Play("Ann\n0\n1\nBob\n9\nY\n6\n1\nBob\n6\nk\nq", out int exitCode);
 
-            InOrder(output, "\t\tHello!", "YOU LOOSE !!!",
+            InOrder(output, "YOU LOOSE !!!",
                 "Do you want to play again ? Y or N \nY\n\tAnn \n Please enter a number for the second player to guess from 0 to 10 \n6\n",
                 "is the right number of  Ann : 6", "Do you want to play again ? Y or N \n\n", "THETHETHE THE   THE THETHETHE", "q");
             Assert.Equal(1, Count(output, "Please enter the name for the first player"));
