@@ -96,11 +96,10 @@ namespace loops
                 Console.WriteLine("\t" + firstPlayerName + " ");
 
                 Console.WriteLine(" Please enter a number for the second player to guess from 0 to 10 ");
-                // Convert.ToInt32 throws FormatException on non-numeric text and OverflowException
-                // on values outside Int32, and that exception ends the program. In-range numbers
+                // Non-numeric text and values outside Int32 are read as -1, so they and the numbers
                 // outside 0 to 10 reach the message at the end of the outer loop and are asked
                 // again.
-                Int32 numberToGuess = Convert.ToInt32(Console.ReadLine());
+                Int32 numberToGuess = Int32.TryParse(Console.ReadLine(), out Int32 typedNumber) ? typedNumber : -1;
 
                 if (numberToGuess >= 0 && numberToGuess <= 10)
                 {
@@ -109,9 +108,10 @@ namespace loops
                     {
 
                         Console.WriteLine("Please enter number of tries  for the second player from 1 to 3 ");
-                        // Values outside 1 to 3 fall through to the messages after this if, and
-                        // the inner loop asks again while keeping the accepted secret number.
-                        Int32 numberOfTries = Convert.ToInt32(Console.ReadLine());
+                        // Values outside 1 to 3, and non-numeric text read as 0, fall through to the
+                        // messages after this if, and the inner loop asks again while keeping the
+                        // accepted secret number.
+                        Int32 numberOfTries = Int32.TryParse(Console.ReadLine(), out Int32 typedTries) ? typedTries : 0;
 
                         if (numberOfTries >= 1 && numberOfTries <= 3)
                         {
@@ -138,7 +138,12 @@ namespace loops
                             // shown only during the preceding 3 second pause.
                             PrintDots();
                             Console.WriteLine("PLEASE ENTER YOUR GUESS :");
-                            Int32 guessNumber = Convert.ToInt32(Console.ReadLine());
+                            // A guess that is not a number is asked again without using a try.
+                            Int32 guessNumber;
+                            while (!Int32.TryParse(Console.ReadLine(), out guessNumber))
+                            {
+                                Console.WriteLine("PLEASE ENTER YOUR GUESS :");
+                            }
 
                         // Target of the goto below. Each wrong guess loops back here without
                         // leaving the tries loop, so numberOfTries carries its decremented value
@@ -181,7 +186,10 @@ namespace loops
                                         Thread.Sleep(3000);
                                         Console.Clear();
                                         Console.WriteLine("PLEASE ENTER YOUR GUESS :");
-                                        guessNumber = Convert.ToInt32(Console.ReadLine());
+                                        while (!Int32.TryParse(Console.ReadLine(), out guessNumber))
+                                        {
+                                            Console.WriteLine("PLEASE ENTER YOUR GUESS :");
+                                        }
                                     }
                                     else
                                     {
@@ -210,7 +218,10 @@ namespace loops
                                         Thread.Sleep(3000);
                                         Console.Clear();
                                         Console.WriteLine("PLEASE ENTER YOUR GUESS :");
-                                        guessNumber = Convert.ToInt32(Console.ReadLine());
+                                        while (!Int32.TryParse(Console.ReadLine(), out guessNumber))
+                                        {
+                                            Console.WriteLine("PLEASE ENTER YOUR GUESS :");
+                                        }
                                     }
                                     else
                                     {

@@ -57,30 +57,31 @@ namespace loops.Tests
         [Fact]
         public void StartAsksTheFirstNameAndShowsItAboveTheSecretNumberPrompt()
         {
-            string output = Play("Ann\nx\n", out int exitCode);
+            string output = Play("Ann\n5\n1\nBob\n5\nkn\nq", out int exitCode);
 
             InOrder(output, "Please enter the name for the first player  \nAnn\n",
-                "\tAnn \n Please enter a number for the second player to guess from 0 to 10 \nx\n",
-                "System.FormatException");
-            Assert.NotEqual(0, exitCode);
+                "\tAnn \n Please enter a number for the second player to guess from 0 to 10 \n5\n");
+            Assert.Equal(0, exitCode);
         }
 
         [Fact]
         public void SecretNumberOutOfRangeIsAskedAgain()
         {
-            string output = Play("Ann\n11\n10\nx\n", out int exitCode);
+            string output = Play("Ann\nx\n11\n10\n1\nBob\n10\nkn\nq", out int exitCode);
 
-            InOrder(output, "\n11\n11      Is wrong input\nyou have been asked from '0 to 10' only \n",
+            InOrder(output, "\nx\n-1      Is wrong input\nyou have been asked from '0 to 10' only \n",
+                "\n11\n11      Is wrong input\nyou have been asked from '0 to 10' only \n",
                 "\tAnn \n Please enter a number for the second player to guess from 0 to 10 \n10\n",
-                "Please enter number of tries  for the second player from 1 to 3 \nx\n");
+                "Please enter number of tries  for the second player from 1 to 3 \n1\n");
         }
 
         [Fact]
         public void NumberOfTriesOutOfRangeIsAskedAgainKeepingTheSecretNumber()
         {
-            string output = Play("Ann\n7\n4\n3\nBob\nx\n", out int exitCode);
+            string output = Play("Ann\n7\nx\n4\n3\nBob\n7\nkn\nq", out int exitCode);
 
-            InOrder(output, "\n4\n4     is wrong input\nyou have been asked from '1 to 3' only \n",
+            InOrder(output, "\nx\n0     is wrong input\nyou have been asked from '1 to 3' only \n",
+                "\n4\n4     is wrong input\nyou have been asked from '1 to 3' only \n",
                 "Please enter number of tries  for the second player from 1 to 3 \n3\n",
                 "The time for the second player to play", "You have only 3 tries to guess");
             Assert.Equal(1, Count(output, "Please enter a number for the second player"));
@@ -89,12 +90,12 @@ namespace loops.Tests
         [Fact]
         public void GuessingTellsBiggerOrLessAndCountsTheTriesDown()
         {
-            string output = Play("Ann\n5\n3\nBob\n9\n1\nx\n", out int exitCode);
+            string output = Play("Ann\n5\n3\nBob\nx\n9\nx\n1\n5\nkn\nq", out int exitCode);
 
             InOrder(output,
-                "PLEASE ENTER YOUR GUESS :\n9\nthe number is wrong and bigger than first users number \nyou have : 2 tries left\n",
-                "PLEASE ENTER YOUR GUESS :\n1\nthe number is wrong and less than first users number \nyou have : 1 tries left\n",
-                "PLEASE ENTER YOUR GUESS :\nx\n");
+                "PLEASE ENTER YOUR GUESS :\nx\nPLEASE ENTER YOUR GUESS :\n9\nthe number is wrong and bigger than first users number \nyou have : 2 tries left\n",
+                "PLEASE ENTER YOUR GUESS :\nx\nPLEASE ENTER YOUR GUESS :\n1\nthe number is wrong and less than first users number \nyou have : 1 tries left\n",
+                "PLEASE ENTER YOUR GUESS :\n5\n5    is the right number of  Ann : 5\n");
         }
 
         [Fact]
