@@ -89,7 +89,7 @@ namespace loops
         // Target of the "play again" gotos. It returns to the outer loop with the first player's
         // name kept, so only the secret number, the tries and the second player's name are asked
         // again.
-        restartMail:
+        restartRound:
 
             while (true)
             {
@@ -148,7 +148,7 @@ namespace loops
                         // Target of the goto below. Each wrong guess loops back here without
                         // leaving the tries loop, so numberOfTries carries its decremented value
                         // across guesses.
-                        staying:
+                        checkGuess:
 
                             if (guessNumber == numberToGuess)
                             {
@@ -161,7 +161,7 @@ namespace loops
                                 // an empty line, goes to the end screen and returns from Main.
                                 if (string.Equals(Console.ReadLine(), "y", StringComparison.OrdinalIgnoreCase))
                                 {
-                                    goto restartMail;
+                                    goto restartRound;
                                 }
                                 else
                                 {
@@ -199,7 +199,7 @@ namespace loops
                                         Console.WriteLine("Do you want to play again ? Y or N ");
                                         if (string.Equals(Console.ReadLine(), "y", StringComparison.OrdinalIgnoreCase))
                                         {
-                                            goto restartMail;
+                                            goto restartRound;
                                         }
                                         else
                                         {
@@ -231,7 +231,7 @@ namespace loops
                                         Console.WriteLine("Do you want to play again ? Y or N ");
                                         if (string.Equals(Console.ReadLine(), "y", StringComparison.OrdinalIgnoreCase))
                                         {
-                                            goto restartMail;
+                                            goto restartRound;
                                         }
                                         else
                                         {
@@ -243,7 +243,7 @@ namespace loops
                                 // Jumps back to re-test the newest guess, so a fresh guess is
                                 // checked on each pass until it matches or numberOfTries reaches
                                 // 0, and both of those leave the method or restart the round.
-                                goto staying;
+                                goto checkGuess;
 
                             }
 
