@@ -54,8 +54,8 @@ namespace loops
 
         /// <summary>
         /// Redraws a growing row of dots, clearing the screen first, and takes about 3.5 seconds.
-        /// The final Clear wipes whatever was printed before the call. At line 109 this removes the
-        /// second player's name prompt.
+        /// The final Clear wipes whatever was printed before the call. After the second player's name
+        /// prompt this removes that prompt.
         /// </summary>
         static void PrintDots()
         {
